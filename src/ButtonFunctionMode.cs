@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class ButtonFunctionMode : MonoBehaviour {
+
+	bool ButtonFlag;
+
+	public void StringArgFunction(string s)
+	{
+
+		if(ButtonFlag==false){
+
+			// The choice is written to disk at once so it survives a restart.
+			PlayerPrefs.SetString ("Mode", s);
+			PlayerPrefs.Save ();
+		}
+	}
+}

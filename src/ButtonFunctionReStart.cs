@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+public class ButtonFunctionReStart : MonoBehaviour {
+
+	[SerializeField]
+	private GameObject fadeCube;
+	
+	public void StringArgFunction(string s)
+	{
+		// Restarting fades back into the scene that is currently active.
+		string LoadScene =	SceneManager.GetActiveScene().name;
+		    fadeCube.SendMessage("deathM",LoadScene);
+	}
+}

@@ -1,0 +1,109 @@
+using UnityEngine;
+
+public class Eneme : MonoBehaviour
+{
+
+    GameObject player;
+    GameObject UI;
+    [SerializeField]
+    private GameObject OnObject;
+    [SerializeField]
+    private GameObject OffObject;
+    [SerializeField]
+    private GameObject DeathEffect;
+    [SerializeField]
+    private GameObject DeathPos;
+    [SerializeField]
+    public float HP = 5f;
+    [SerializeField]
+    private bool DamegeFlag = true;
+    [SerializeField]
+    private bool HardMode = true;
+
+    // Use this for initialization
+    void Start()
+    {
+
+        // On/Off objects are optional here, unlike in BossEneme.
+        if (OnObject != null)
+        { OnObject.SetActive(false); }
+
+        if (OffObject != null)
+        { OffObject.SetActive(true); }
+        player = GameObject.FindGameObjectWithTag("Player");
+        UI = GameObject.FindGameObjectWithTag("UI");
+    }
+    /// <summary>
+    /// Death is checked in the physics step, so removal may lag one step behind the last hit.
+    /// </summary>
+    void FixedUpdate()
+    {
+        if (HP <= 0)
+        {
+
+            if (OnObject != null)
+            { OnObject.SetActive(true); }
+
+            if (OffObject!=null)
+        { OffObject.SetActive(false); }
+
+            if (DeathPos != null)
+            {
+                DeathEffect.transform.position = DeathPos.transform.position;
+            }
+            else
+            {
+                DeathEffect.transform.position = transform.position;
+            }
+            Instantiate(DeathEffect);
+            Destroy(gameObject);
+        }
+    }
+
+    public void Damege()
+    {
+        HP--;
+    }
+
+    void OnTriggerEnter(Collider col)
+    {
+        if (DamegeFlag)
+        {
+            if (col.gameObject.CompareTag("Player"))
+            {
+                col.gameObject.SendMessage("DamegeC");
+                if (!HardMode)
+                {
+                    if (DeathPos != null)
+                    {
+                        DeathEffect.transform.position = DeathPos.transform.position;
+                    }
+                    else
+                    {
+                        DeathEffect.transform.position = transform.position;
+                    }
+                    Instantiate(DeathEffect);
+                    Destroy(gameObject);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Destruction also spawns the effect, so a death through the paths above creates two effects.
+    /// </summary>
+    void OnDestroy()
+    {
+        if (DeathPos != null)
+        {
+            DeathEffect.transform.position = DeathPos.transform.position;
+        }
+        else
+        {
+            DeathEffect.transform.position = transform.position;
+        }
+        Instantiate(DeathEffect);
+
+    }
+
+}
