@@ -237,9 +237,8 @@ public class Charactor : MonoBehaviour
             BestTime_min = PlayerPrefs.GetInt("BestTime_min" + _scene + mode);
             BestTime_sec = PlayerPrefs.GetInt("BestTime_sec" + _scene + mode);
 
-            // Minutes and seconds are compared separately, so 2:10 against a best of 1:20 does not
-            // trigger; only a run where both parts pass the best ends it.
-            if (NowTime_min >= BestTime_min && NowTime_sec > BestTime_sec)
+            // The run ends once its time, minutes first and then seconds, is past the best.
+            if (NowTime_min > BestTime_min || (NowTime_min == BestTime_min && NowTime_sec > BestTime_sec))
             {
                 FadeCube.SendMessage("deathM", "null");
 
@@ -522,14 +521,10 @@ public class Charactor : MonoBehaviour
             deadGauge += deadTime;
         }
 
-        // 90 is the clamp ceiling, so a full gauge means drowning; it keeps firing every step
-        // after, since nothing here disables the script.
+        // 90 is the clamp ceiling, so a full gauge means drowning; the deathM sent below counts
+        // the death and disables the script.
         if (deadGauge >= 90)
         {
-            int Deadnum;
-            Deadnum = PlayerPrefs.GetInt("Death");
-            PlayerPrefs.SetInt("Death", Deadnum + 1);
-
             Model.GetComponent<Animator>().SetBool("Idle", false);
             Model.GetComponent<Animator>().SetBool("Fall", false);
             Model.GetComponent<Animator>().SetBool("Damege", true);
@@ -638,7 +633,7 @@ public class Charactor : MonoBehaviour
 
     public void deathM()
     {
-        FadeCube.SendMessage("deathM");
+        FadeCube.SendMessage("deathM", "null");
 
         Model.GetComponent<Animator>().SetBool("Damege", true);
         Model.GetComponent<Animator>().SetBool("End", true);
@@ -668,9 +663,7 @@ public class Charactor : MonoBehaviour
         float x = Input.GetAxis("Horizontal");
 
 
-        // Knockback goes against the stick: right when moving left, otherwise left. Small negative
-        // inputs between -0.01 and 0 match neither branch, so that hit takes no life and gives no
-        // knockback.
+        // Knockback goes against the stick: right when moving left, otherwise left.
         if (x <= -0.01f)
         {
             Model.GetComponent<Animator>().SetBool("Damege", true);
@@ -679,7 +672,7 @@ public class Charactor : MonoBehaviour
             rb.AddForce(Vector3.up * KnockBack, ForceMode.VelocityChange);
         }
 
-        if (x >=0)
+        else
         {
             Model.GetComponent<Animator>().SetBool("Damege", true);
             life -= 1;
@@ -854,6 +847,7 @@ public class Charactor : MonoBehaviour
         if (col.gameObject.CompareTag("Water"))
         {
             WaterTime += Time.fixedDeltaTime;
+            GaugeM();
             Instantiate(WateInEffect);
             WaterBubbleEffect.SetActive(true);
         }
@@ -885,6 +879,7 @@ public class Charactor : MonoBehaviour
             y = 0;
             WaterTime = 0;
             WaterTrigger = false;
+            GaugeS();
             Instantiate(WateInEffect);
             WaterBubbleEffect.SetActive(false);
         }

@@ -147,7 +147,7 @@ public class CharactorBlackEye : MonoBehaviour
             fairy.SendMessage("deathM");
             scene.SendMessage("deathM");
             UI.SendMessage("deathM");
-            FadeCube.SendMessage("deathM");
+            FadeCube.SendMessage("deathM", "null");
         }
         if (animFlag)
         {
@@ -183,7 +183,7 @@ public class CharactorBlackEye : MonoBehaviour
 
     public void deathM()
     {
-        FadeCube.SendMessage("deathM");
+        FadeCube.SendMessage("deathM", "null");
         Model.GetComponent<Animator>().SetBool("Damege", true);
         Model.GetComponent<Animator>().SetBool("End", true);
         animFlag = true;
@@ -200,8 +200,7 @@ public class CharactorBlackEye : MonoBehaviour
         damege.PlayOneShot(damege.clip);
         DamegeEffect.transform.position = transform.position;
         Instantiate(DamegeEffect);
-        // Knockback pushes away from the held direction; a value between -0.01 and 0 matches
-        // neither branch and deals no damage.
+        // Knockback pushes away from the held direction.
         float moveX = Input.GetAxis("Horizontal");
 
         if (moveX <= -0.01f)
@@ -211,7 +210,7 @@ public class CharactorBlackEye : MonoBehaviour
             rb.AddForce(Vector3.right * 300f, ForceMode.VelocityChange);
             rb.AddForce(Vector3.up * 300f, ForceMode.VelocityChange);
         }
-        if (moveX >= 0)
+        else
         {
             Model.GetComponent<Animator>().SetBool("Damege", true);
             life -= 1;

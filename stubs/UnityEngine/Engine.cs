@@ -557,16 +557,17 @@ namespace UnityEngine
             return null;
         }
 
-        // Contact messages reach disabled scripts too, as in Unity; not destroyed or inactive objects.
+        // Contact messages go to the collider's object and to its rigidbody's, as in Unity; they
+        // reach disabled scripts too, not destroyed or inactive objects.
         static void Contact((Collider a, Collider b) pair, string phase)
         {
             bool trigger = pair.a.isTrigger || pair.b.isTrigger;
             foreach (var (self, other) in new[] { (pair.a, pair.b), (pair.b, pair.a) })
             {
-                if (!self.destroyed && self.gameObject.activeInHierarchy)
+                object arg = trigger ? other : new Collision(other.gameObject);
+                foreach (GameObject target in new[] { self.gameObject, Body(self)?.gameObject }.Where(o => o != null && o.activeInHierarchy).Distinct())
                 {
-                    object arg = trigger ? other : new Collision(other.gameObject);
-                    foreach (MonoBehaviour b in self.gameObject.components.OfType<MonoBehaviour>().ToList())
+                    foreach (MonoBehaviour b in target.components.OfType<MonoBehaviour>().ToList())
                     {
                         Call(b, (trigger ? "OnTrigger" : "OnCollision") + phase, arg);
                     }

@@ -235,7 +235,20 @@ namespace UnityEngine
         Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
 
-        public Vector3 position { get; set; }
+        Vector3 worldPosition;
+
+        // Children are carried along when their parent moves (its rotation doesn't turn them).
+        public Vector3 position
+        {
+            get { return worldPosition; }
+            set
+            {
+                Vector3 delta = value - worldPosition;
+                worldPosition = value;
+                children.ForEach(c => c.position += delta);
+            }
+        }
+
         public Quaternion rotation { get; set; } = Quaternion.identity;
         public Vector3 localScale { get; set; } = Vector3.one;
 
