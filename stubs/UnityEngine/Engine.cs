@@ -527,7 +527,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    if ((Body(a) != null || Body(b) != null) && Vector3.Distance(a.transform.position, b.transform.position) <= a.Radius + b.Radius)
+                    if (Body(a) != Body(b) && Vector3.Distance(a.transform.position, b.transform.position) <= a.Radius + b.Radius)
                     {
                         now.Add(a.id < b.id ? (a, b) : (b, a));
                     }
@@ -544,6 +544,7 @@ namespace UnityEngine
             contacts = now;
         }
 
+        // Colliders of one rigidbody don't touch each other; two without one don't either.
         static Rigidbody Body(Component c)
         {
             for (Transform t = c.transform; t != null; t = t.parent)
