@@ -671,7 +671,6 @@ public class Charactor : MonoBehaviour
             rb.AddForce(Vector3.right * KnockBack, ForceMode.VelocityChange);
             rb.AddForce(Vector3.up * KnockBack, ForceMode.VelocityChange);
         }
-
         else
         {
             Model.GetComponent<Animator>().SetBool("Damege", true);
