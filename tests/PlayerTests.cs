@@ -152,7 +152,7 @@ public class PlayerTests : EngineTest
     public void P3_ModesChangeLivesAndWaits()
     {
         PlayerPrefs.SetString("Mode", "OneLife");
-        var player = Stage();
+        Stage();
         Frames(5);
         Enemy(Player.transform.position);
         Frames(2);

@@ -45,9 +45,9 @@ public class StageTests : EngineTest
     {
         foreach (bool hard in new[] { true, false })
         {
-            Zone("Eneme", Vector3.zero, 1, typeof(Eneme)).GetComponent<Eneme>().HP = 5;
-            Set(GameObject.Find("Eneme").GetComponent<Eneme>(), "HardMode", hard);
-            Set(GameObject.Find("Eneme").GetComponent<Eneme>(), "DeathEffect", Prefab("Boom"));
+            var enemy = Zone("Eneme", Vector3.zero, 1, typeof(Eneme)).GetComponent<Eneme>();
+            Set(enemy, "HardMode", hard);
+            Set(enemy, "DeathEffect", Prefab("Boom"));
             Player(Vector3.zero);
             Frames(2);
             Assert.True(Logged("SendMessage DamegeC has no receiver!"));
