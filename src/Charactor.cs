@@ -183,7 +183,6 @@ public class Charactor : MonoBehaviour
     {
         // Counts physics steps, not seconds, so the timer runs at the fixed timestep rate.
         NowTime_sec++;
-        PlayerPrefs.SetInt("NowTime_sec", NowTime_sec);
 
         
         // Rolls over at 99 steps, so a "minute" is 99 fixed steps and the seconds value only ever
@@ -194,6 +193,7 @@ public class Charactor : MonoBehaviour
             NowTime_sec = 0;
             PlayerPrefs.SetInt("NowTime_min", NowTime_min);
         }
+        PlayerPrefs.SetInt("NowTime_sec", NowTime_sec);
 
         // Reread every step, and the previous mode is the default, so a missing key keeps the last
         // value (null on the first step).

@@ -169,6 +169,7 @@ public class EditorUI : MonoBehaviour
             {
                 transform.position = new Vector3(0, 0, 0);
             }
+            PosY = transform.position.y;
 
             transform.rotation = Quaternion.Euler(0, 0, 0);
             // World x and y are zeroed while z is kept.

@@ -89,6 +89,8 @@ public class PlayerTests : EngineTest
         Assert.Equal(-10, Player.GetComponent<Rigidbody>().velocity.x, 3);
         Assert.False(Model.GetComponent<Animator>().GetBool("Run"));
         Assert.True(Player.transform.forward.z < 0);
+        Frames(92);
+        Assert.Equal(0, PlayerPrefs.GetInt("NowTime_sec"));
     }
 
     [Fact]

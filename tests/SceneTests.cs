@@ -276,12 +276,18 @@ public class SceneTests : EngineTest
         Frames(1);
         Assert.True(Logged("ArgumentException"));
 
+        Engine.SetAxis("Mouse X", 9);
+        Engine.Press(KeyCode.Mouse0);
+        Frames(1);
+        Engine.Release(KeyCode.Mouse0);
         Engine.SetAxis("Horizontal", 1);
         Engine.Press(KeyCode.R);
         Frames(10);
-        Assert.True(rig.transform.position.x > 1 && rig.transform.position.y > 1);
+        Assert.True(rig.transform.position.x > 1 && rig.transform.position.z < -1 && rig.transform.position.y > 1);
+        Engine.SetAxis("Horizontal", 0);
+        Engine.Release(KeyCode.R);
         Engine.Press(KeyCode.Q);
-        Frames(1);
+        Frames(2);
         Assert.Equal(new Vector3(0, 0, 0), camera.transform.position);
         Engine.Click("シーンの初期化");
         Frames(1);

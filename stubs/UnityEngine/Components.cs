@@ -16,11 +16,13 @@ namespace UnityEngine
     {
         public Vector3 velocity { get; set; }
         public bool isKinematic { get; set; }
-        public float mass { get; set; } = 1f;
+        // An inspector value: each physics step scales the velocity by 1 / (1 + step x drag).
+        public float drag;
 
+        // Every body weighs 1 here.
         public void AddForce(Vector3 force, ForceMode mode)
         {
-            velocity += mode == ForceMode.VelocityChange ? force : force / mass * Time.fixedDeltaTime;
+            velocity += mode == ForceMode.VelocityChange ? force : force * Time.fixedDeltaTime;
         }
     }
 

@@ -129,7 +129,8 @@ namespace UnityEngine
         /// <summary>Clicks the enabled UI Button of the active object of that name, else the OnGUI button with that text in the next frame.</summary>
         public static void Click(string name)
         {
-            Button button = objects.Where(o => o.name == name && o.activeInHierarchy).Select(o => o.GetComponent<Button>()).FirstOrDefault(b => b != null);
+            Button button = objects.Where(o => o.name == name && o.activeInHierarchy).Select(o => o.GetComponent<Button>())
+                .FirstOrDefault(b => b != null);
             if (button == null)
             {
                 guiClicks.Add(name);
@@ -233,7 +234,8 @@ namespace UnityEngine
             {
                 for (Type t = type; found == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 {
-                    found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).FirstOrDefault(m => m.Name == name);
+                    found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                        .FirstOrDefault(m => m.Name == name);
                 }
                 methods[(type, name)] = found;
             }
@@ -280,7 +282,8 @@ namespace UnityEngine
                 received = true;
                 if (method.GetParameters().Length > 0 && !hasValue)
                 {
-                    Debug.LogError("Failed to call function " + name + " of class " + b.GetType().Name + "\nCalling function " + name + " with no parameters but the function requires 1.");
+                    Debug.LogError("Failed to call function " + name + " of class " + b.GetType().Name
+                        + "\nCalling function " + name + " with no parameters but the function requires 1.");
                     continue;
                 }
                 Invoke(b, method, new[] { value });
@@ -367,7 +370,8 @@ namespace UnityEngine
             {
                 for (Type t = pair.Key.GetType(); t != typeof(Component); t = t.BaseType)
                 {
-                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    foreach (FieldInfo f in t.GetFields(
+                        BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
                         f.SetValue(pair.Value, Remap(f.GetValue(pair.Key), map));
                     }
@@ -518,6 +522,7 @@ namespace UnityEngine
             List<Component> live = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).ToList();
             foreach (Rigidbody body in live.OfType<Rigidbody>().Where(b => !b.isKinematic))
             {
+                body.velocity *= 1f / (1f + Time.fixedDeltaTime * body.drag);
                 body.transform.position += body.velocity * Time.fixedDeltaTime;
             }
             List<Collider> colliders = live.OfType<Collider>().Where(c => c.enabled).ToList();
@@ -566,7 +571,8 @@ namespace UnityEngine
             foreach (var (self, other) in new[] { (pair.a, pair.b), (pair.b, pair.a) })
             {
                 object arg = trigger ? other : new Collision(other.gameObject);
-                foreach (GameObject target in new[] { self.gameObject, Body(self)?.gameObject }.Where(o => o != null && o.activeInHierarchy).Distinct())
+                foreach (GameObject target in new[] { self.gameObject, Body(self)?.gameObject }
+                    .Where(o => o != null && o.activeInHierarchy).Distinct())
                 {
                     foreach (MonoBehaviour b in target.components.OfType<MonoBehaviour>().ToList())
                     {
@@ -580,7 +586,8 @@ namespace UnityEngine
         {
             if (!scenes.ContainsKey(name))
             {
-                Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
+                Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings"
+                    + " or the AssetBundle has not been loaded.");
                 return;
             }
             sceneOps.Add((name, additive ? LoadSceneOp.Additive : LoadSceneOp.Single));

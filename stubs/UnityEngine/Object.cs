@@ -171,7 +171,6 @@ namespace UnityEngine
 
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
         public bool CompareTag(string tag)
         {
@@ -191,11 +190,6 @@ namespace UnityEngine
         public void SendMessage(string methodName)
         {
             gameObject.SendMessage(methodName);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            gameObject.SendMessage(methodName, value);
         }
 
         // Called on an Instantiate copy once its fields are copied, to unshare what it owns.
@@ -236,8 +230,9 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
 
         Vector3 worldPosition;
+        Quaternion worldRotation = Quaternion.identity;
 
-        // Children are carried along when their parent moves (its rotation doesn't turn them).
+        // Children are carried along when their parent moves, and swing round it when it turns.
         public Vector3 position
         {
             get { return worldPosition; }
@@ -249,7 +244,20 @@ namespace UnityEngine
             }
         }
 
-        public Quaternion rotation { get; set; } = Quaternion.identity;
+        public Quaternion rotation
+        {
+            get { return worldRotation; }
+            set
+            {
+                Quaternion turn = value * new Quaternion(-worldRotation.x, -worldRotation.y, -worldRotation.z, worldRotation.w);
+                worldRotation = value;
+                foreach (Transform c in children)
+                {
+                    c.position = worldPosition + turn * (c.position - worldPosition);
+                    c.rotation = turn * c.rotation;
+                }
+            }
+        }
         public Vector3 localScale { get; set; } = Vector3.one;
 
         public Transform parent

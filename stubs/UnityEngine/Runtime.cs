@@ -117,7 +117,8 @@ namespace UnityEngine
 
         internal static Dictionary<string, string> Snapshot()
         {
-            return Values.Strings.Concat(Values.Ints.Select(p => new KeyValuePair<string, string>(p.Key, p.Value.ToString()))).ToDictionary(p => p.Key, p => p.Value);
+            return Values.Strings.Concat(Values.Ints.Select(p => new KeyValuePair<string, string>(p.Key, p.Value.ToString())))
+                .ToDictionary(p => p.Key, p => p.Value);
         }
 
         public static void SetString(string key, string value)
@@ -187,8 +188,10 @@ namespace UnityEngine
     {
         public static int targetFrameRate { get; set; } = -1;
 
+        // Saved values are written to disk on quitting, as Unity does.
         public static void Quit()
         {
+            PlayerPrefs.Save();
             Engine.Quitting = true;
         }
 
