@@ -135,7 +135,8 @@ public class PlayerTests : EngineTest
         Frames(1);
         Engine.SetAxis("Horizontal", 0);
         Assert.Equal(3f, Get<float>(player, "life"));
-        Assert.True(Player.GetComponent<Rigidbody>().velocity.x < 0);
+        Vector3 knockback = Player.GetComponent<Rigidbody>().velocity;
+        Assert.True(knockback.x <= -350 && knockback.y == 350);
         Assert.Equal(1, Count("DamegeEffect(Clone)"));
         Assert.True(GameObject.Find("MainCamera/ScreenDamege").activeSelf);
         Frames(1);
@@ -217,22 +218,36 @@ public class PlayerTests : EngineTest
         Assert.Equal(2, builds);
     }
 
+    void Pickup(string heal)
+    {
+        Make(heal, null, new[] { typeof(SphereCollider), typeof(HealObject) }, "SphereCollider.isTrigger", true,
+            "HealObject.HealName", heal, "HealObject.GetEffect", Prefab("Get")).transform.position = Player.transform.position;
+        Frames(2);
+    }
+
     [Fact]
     public void P5_HealPickups()
     {
         var player = Stage();
         Frames(5);
         Set(player, "life", 1f);
-        foreach (string heal in new[] { "LifeHeal", "WarpHeal", "O2Heal" })
-        {
-            Make(heal, null, new[] { typeof(SphereCollider), typeof(HealObject) }, "SphereCollider.isTrigger", true,
-                "HealObject.HealName", heal, "HealObject.GetEffect", Prefab("Get")).transform.position = Player.transform.position;
-            Frames(2);
-            Assert.Equal(1, PlayerPrefs.GetInt(heal));
-            Assert.Null(GameObject.Find(heal));
-        }
+        Pickup("LifeHeal");
         Assert.Equal(4f, Get<float>(player, "life"));
-        Assert.Equal(3, Count("Get(Clone)"));
+        Assert.Equal(1, PlayerPrefs.GetInt("LifeHeal"));
+        Assert.Null(GameObject.Find("LifeHeal"));
+        Assert.Equal(1, Count("Get(Clone)"));
+
+        Tap(KeyCode.Space);
+        Frames(3);
+        Tap(KeyCode.Space);
+        Pickup("WarpHeal");
+        Tap(KeyCode.Space);
+        Assert.Equal(3, PlayerPrefs.GetInt("Warp"));
+
+        Set(player, "deadGauge", 50f);
+        Frames(1);
+        Pickup("O2Heal");
+        Assert.Null(GameObject.Find("DeadGauge"));
     }
 
     GameObject Label(bool best)
@@ -299,11 +314,10 @@ public class PlayerTests : EngineTest
         Assert.Equal(1, PlayerPrefs.GetInt("Death"));
         Assert.True(FadeAlpha > 0);
 
-        PlayerPrefs.SetInt("BestTime_minS1Normal", 1);
+        PlayerPrefs.SetInt("BestTime_secS1Normal", 98);
         player = Stage();
-        Frames(1);
-        Set(player, "NowTime_min", 2);
-        Set(player, "NowTime_sec", 10);
+        Frames(98);
+        Assert.True(player.enabled);
         Frames(1);
         Assert.False(player.enabled);
     }
@@ -382,6 +396,7 @@ public class PlayerTests : EngineTest
         Frames(2);
         Assert.Null(GameObject.Find("DeadGauge"));
 
+        Engine.SetAxis("Horizontal", -0.005f);
         for (int i = 1; i <= 5; i++)
         {
             Enemy(Player.transform.position + new Vector3(i * 2, 0, 0));

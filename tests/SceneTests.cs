@@ -119,8 +119,10 @@ public class SceneTests : EngineTest
         Tap(KeyCode.Joystick1Button7);
         Assert.Equal(1, Built("Title"));
         Button<ButtonFunctionExit>("Quit", b => b.StringArgFunction(""));
+        PlayerPrefs.SetInt("Score", 10);
         Engine.Click("Quit");
         Assert.True(Engine.Quitting);
+        Assert.Contains("Score", System.IO.File.ReadAllText(PrefsFile));
 
         Engine.Quitting = false;
         Make("End", typeof(EndGame));

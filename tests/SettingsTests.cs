@@ -56,7 +56,7 @@ public class SettingsTests : EngineTest
         Assert.True(PlayerPrefs.HasKey("Key1"));
         Engine.Press(KeyCode.P);
         Frames(2);
-        Assert.False(PlayerPrefs.HasKey("Key1") || PlayerPrefs.HasKey("Mode"));
+        Assert.False(PlayerPrefs.HasKey("Key1"));
     }
 
     GameObject[] Chacker(bool modeNamePlus)

@@ -45,6 +45,7 @@ public class StageTests : EngineTest
     {
         foreach (bool hard in new[] { true, false })
         {
+            Engine.Log.Clear();
             var enemy = Zone("Eneme", Vector3.zero, 1, typeof(Eneme)).GetComponent<Eneme>();
             Set(enemy, "HardMode", hard);
             Set(enemy, "DeathEffect", Prefab("Boom"));
