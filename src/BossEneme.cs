@@ -92,8 +92,11 @@ public class BossEneme : MonoBehaviour
         if (HP <= 0)
         {
 
-            OnObject.SetActive(true);
-            OffObject.SetActive(false);
+            if (OnObject != null)
+            { OnObject.SetActive(true); }
+
+            if (OffObject != null)
+            { OffObject.SetActive(false); }
 
             if (DeathPos != null)
             {

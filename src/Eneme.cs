@@ -19,6 +19,7 @@ public class Eneme : MonoBehaviour
     private bool DamegeFlag = true;
     [SerializeField]
     private bool HardMode = true;
+    private bool DeathFlag;
 
     // Use this for initialization
     void Start()
@@ -38,7 +39,7 @@ public class Eneme : MonoBehaviour
     /// </summary>
     void FixedUpdate()
     {
-        if (HP <= 0)
+        if (HP <= 0 && !DeathFlag)
         {
 
             if (OnObject != null)
@@ -56,6 +57,7 @@ public class Eneme : MonoBehaviour
                 DeathEffect.transform.position = transform.position;
             }
             Instantiate(DeathEffect);
+            DeathFlag = true;
             Destroy(gameObject);
         }
     }
@@ -83,6 +85,7 @@ public class Eneme : MonoBehaviour
                         DeathEffect.transform.position = transform.position;
                     }
                     Instantiate(DeathEffect);
+                    DeathFlag = true;
                     Destroy(gameObject);
                 }
             }
@@ -90,10 +93,15 @@ public class Eneme : MonoBehaviour
     }
 
     /// <summary>
-    /// Destruction also spawns the effect, so a death through the paths above creates two effects.
+    /// Removal by anything else also spawns the effect; the deaths above have spawned it already,
+    /// and a scene that is going spawns none.
     /// </summary>
     void OnDestroy()
     {
+        if (DeathFlag || !gameObject.scene.isLoaded)
+        {
+            return;
+        }
         if (DeathPos != null)
         {
             DeathEffect.transform.position = DeathPos.transform.position;

@@ -28,8 +28,9 @@ public class StageTests : EngineTest
     [Fact]
     public void E1_EnemyDiesAtZeroHp()
     {
-        GameObject on = Make("On"), off = Make("Off");
-        var enemy = Make("Eneme", "Eneme", new[] { typeof(Eneme) }, "Eneme.OnObject", on, "Eneme.OffObject", off, "Eneme.DeathEffect", Prefab("Boom"), "Eneme.HP", 2f);
+        Application.targetFrameRate = 25;
+        GameObject on = Make("On"), off = Make("Off"), boom = Prefab("Boom");
+        var enemy = Make("Eneme", "Eneme", new[] { typeof(Eneme) }, "Eneme.OnObject", on, "Eneme.OffObject", off, "Eneme.DeathEffect", boom, "Eneme.HP", 2f);
         Frames(1);
         Assert.False(on.activeSelf);
         enemy.SendMessage("Damege");
@@ -37,7 +38,13 @@ public class StageTests : EngineTest
         Frames(1);
         Assert.Null(GameObject.Find("Eneme"));
         Assert.True(on.activeSelf && !off.activeSelf);
-        Assert.Equal(2, Count("Boom(Clone)"));
+        Assert.Equal(1, Count("Boom(Clone)"));
+
+        // A scene that goes spawns no effect, which would first move the prefab to the enemy.
+        Make("Eneme", "Eneme", new[] { typeof(Eneme) }, "Eneme.DeathEffect", boom).transform.position = Vector3.up;
+        Frames(1);
+        Engine.Open("S1");
+        Assert.Equal(Vector3.zero, boom.transform.position);
     }
 
     [Fact]
@@ -83,6 +90,12 @@ public class StageTests : EngineTest
         Assert.Null(GameObject.Find("Boss"));
         Assert.True(on.activeSelf && !off.activeSelf);
         Assert.Equal(1, Count("Boom(Clone)"));
+
+        // Without On and Off objects Start stops early, and the boss still dies.
+        Make("Bare", null, new[] { typeof(BossEneme) }, "BossEneme.DeathEffect", Prefab("Boom"), "BossEneme.HPGauge", gauge, "BossEneme.HP", 0f);
+        Frames(2);
+        Assert.Null(GameObject.Find("Bare"));
+        Assert.Equal(2, Count("Boom(Clone)"));
     }
 
     [Fact]

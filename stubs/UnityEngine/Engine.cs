@@ -97,7 +97,7 @@ namespace UnityEngine
         /// <summary>Takes a new object out of the scene: a prefab, which nothing runs or finds.</summary>
         public static GameObject Prefab(GameObject go)
         {
-            go.scene = null;
+            go.sceneName = null;
             objects.Remove(go);
             foreach (Transform child in go.transform.children)
             {
@@ -323,7 +323,7 @@ namespace UnityEngine
 
         internal static void ActiveChanged(GameObject go, bool nowActive)
         {
-            if (go.scene == null)
+            if (go.sceneName == null)
             {
                 return;
             }
@@ -349,7 +349,7 @@ namespace UnityEngine
 
         internal static void EnabledChanged(Behaviour b)
         {
-            if (b is MonoBehaviour && b.awake && b.gameObject.scene != null && b.gameObject.activeInHierarchy)
+            if (b is MonoBehaviour && b.awake && b.gameObject.sceneName != null && b.gameObject.activeInHierarchy)
             {
                 Call(b, b.enabled ? "OnEnable" : "OnDisable");
             }
@@ -605,8 +605,8 @@ namespace UnityEngine
             {
                 if (op == LoadSceneOp.Unload)
                 {
-                    DestroyScene(s => s == name);
                     loaded.Remove(name);
+                    DestroyScene(s => s == name);
                 }
                 else
                 {
@@ -621,7 +621,7 @@ namespace UnityEngine
         {
             for (int pass = 0; pass < 2; pass++)
             {
-                foreach (GameObject o in objects.Where(o => which(o.scene) && o.transform.parent == null).ToList())
+                foreach (GameObject o in objects.Where(o => which(o.sceneName) && o.transform.parent == null).ToList())
                 {
                     DestroyNow(o);
                 }
@@ -632,10 +632,10 @@ namespace UnityEngine
         {
             if (!additive)
             {
+                loaded.Clear();
                 DestroyScene(s => true);
                 pendingDestroys.Clear();
                 contacts.Clear();
-                loaded.Clear();
                 active = name;
             }
             loaded.Add(name);

@@ -60,19 +60,24 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal string scene;
+        internal string sceneName;
 
         public GameObject(string name)
         {
             this.name = name;
             transform = new Transform { gameObject = this };
             components.Add(transform);
-            scene = Engine.building ?? Engine.active;
+            sceneName = Engine.building ?? Engine.active;
             Engine.objects.Add(this);
         }
 
         public Transform transform { get; private set; }
         public GameObject gameObject { get { return this; } }
+        // Not loaded for a prefab, nor while its scene is going.
+        public SceneManagement.Scene scene
+        {
+            get { return new SceneManagement.Scene { name = sceneName, isLoaded = Engine.LoadedScenes.Contains(sceneName) }; }
+        }
         public string tag { get; set; } = "Untagged";
         public bool activeSelf { get; internal set; } = true;
 
@@ -105,7 +110,7 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
             components.Add(c);
-            if (scene != null && activeInHierarchy)
+            if (sceneName != null && activeInHierarchy)
             {
                 Engine.Awaken(c);
             }

@@ -12,6 +12,7 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
+        public bool isLoaded { get; internal set; }
     }
 
     public static class SceneManager
