@@ -10,6 +10,8 @@ public class EditorUI : MonoBehaviour
 
     private float SpinX;
     private float SpinY;
+    private float ScrollWheel;
+    private bool QKeyDown;
 
     private float PosX;
     private float PosY;
@@ -96,6 +98,23 @@ public class EditorUI : MonoBehaviour
 
 
     /// <summary>
+    /// Mouse moves and the Q press come once a frame: they are gathered here for the next step.
+    /// </summary>
+    void Update()
+    {
+        if (Input.GetMouseButton(0))
+        {
+            SpinY += Input.GetAxis("Mouse X") * 5f;
+            SpinX += Input.GetAxis("Mouse Y") * 5f;
+        }
+        ScrollWheel += Input.GetAxis("Mouse ScrollWheel") * 6;
+        if (Input.GetKeyDown("q"))
+        {
+            QKeyDown = true;
+        }
+    }
+
+    /// <summary>
     /// Steps follow game time, so slowing the game also slows camera movement.
     /// </summary>
     void FixedUpdate()
@@ -117,12 +136,9 @@ public class EditorUI : MonoBehaviour
 
 
 
-        if (Input.GetMouseButton(0))
-        {
-            SpinY = Input.GetAxis("Mouse X") * 5f;
-            SpinX = Input.GetAxis("Mouse Y") * 5f;
-            transform.Rotate(SpinX, SpinY, 0f);
-        }
+        transform.Rotate(SpinX, SpinY, 0f);
+        SpinX = 0;
+        SpinY = 0;
 
 
 
@@ -131,13 +147,14 @@ public class EditorUI : MonoBehaviour
         float x1 = Input.GetAxis("Horizontal") / 8 * MoveSpeed;
         // Full key input at MoveSpeed 1 moves 0.125 units per step; speed 0 stops it.
         float y1 = Input.GetAxis("Vertical") / 8f * MoveSpeed;
-        float x2 = Input.GetAxis("Mouse ScrollWheel") * 6;
+        float x2 = ScrollWheel;
+        ScrollWheel = 0;
 
-        var cameraForward = Vector3.Scale(Camera.transform.forward, new Vector3(1, 1, 1)).normalized;
+        var cameraForward = Vector3.Scale(Camera.transform.forward, new Vector3(1, 0, 1)).normalized;
 
         Vector3 moveForward = cameraForward * y1 + Camera.transform.right * x1;
 
-        Vector3 moveForward2 = cameraForward * x2;
+        Vector3 moveForward2 = Camera.transform.forward * x2;
 
         transform.position += moveForward;
 
@@ -159,8 +176,9 @@ public class EditorUI : MonoBehaviour
 
 
 
-        if (Input.GetKeyDown("q"))
+        if (QKeyDown)
         {
+            QKeyDown = false;
             if (LookAtPosition != null)
             {
                 transform.position = LookAtPosition.transform.position;

@@ -278,18 +278,21 @@ public class SceneTests : EngineTest
         Frames(1);
         Assert.True(Logged("ArgumentException"));
 
-        Engine.SetAxis("Mouse X", 9);
+        Engine.SetAxis("Mouse X", 4.5f);
         Engine.Press(KeyCode.Mouse0);
-        Frames(1);
+        Frames(2);
         Engine.Release(KeyCode.Mouse0);
         Engine.SetAxis("Horizontal", 1);
         Engine.Press(KeyCode.R);
         Frames(10);
         Assert.True(rig.transform.position.x > 1 && rig.transform.position.z < -1 && rig.transform.position.y > 1);
+        Assert.Equal(45, Vector3.Angle(rig.transform.forward, Vector3.forward), 3);
         Engine.SetAxis("Horizontal", 0);
         Engine.Release(KeyCode.R);
-        Engine.Press(KeyCode.Q);
-        Frames(2);
+        Engine.Click("速度0.1");
+        Frames(3);
+        Tap(KeyCode.Q);
+        Frames(10);
         Assert.Equal(new Vector3(0, 0, 0), camera.transform.position);
         Engine.Click("シーンの初期化");
         Frames(1);
