@@ -30,9 +30,8 @@ public class SelectSE : MonoBehaviour {
 			} 
 			else 
 			{
-				// While held, the sound is stopped and retriggered roughly every 0.1 seconds of
-				// counted time.
-				_time = _time + Time.fixedDeltaTime;
+				// While held, the sound is stopped and retriggered every 0.1 seconds of real time.
+				_time = _time + Time.unscaledDeltaTime;
 				if (_time >= 0.1f) {
 					selectSE [0].Stop ();
 					_time = 0.0f;

@@ -38,8 +38,8 @@ public class StartFade : MonoBehaviour {
 			c.a += fadeSpeed;
 		}
 		GetComponent<Renderer>().material.color = c;
-		// Once opaque, the target scene loads; the string "null" blocks the load.
-		if (c.a >= 1.0&&scene!="null") 
+		// Once opaque, the target scene loads; the string "null", or no scene, blocks the load.
+		if (c.a >= 1.0&&scene!="null"&&scene!=null) 
 		{
 			SceneManager.LoadScene (scene);
 		}

@@ -59,9 +59,9 @@ public class Weapon : MonoBehaviour
         moveV.y = Mathf.Clamp(Player.transform.position.y + 1f - moveY * AttackMove, MoveMin.y, MoveMax.y);
 
         transform.position = Vector3.Lerp(transform.position, moveV, moveLerp * Time.deltaTime);
-        // fixedDeltaTime is unaffected by timeScale, so the slow-motion timer advances at the same
+        // Unscaled time is unaffected by timeScale, so the slow-motion timer advances at the same
         // rate during the 0.1 slow.
-        SlowTime += Time.fixedDeltaTime;
+        SlowTime += Time.unscaledDeltaTime;
         if (SlowTrigger)
         {
             Time.timeScale = 0.1f;

@@ -168,7 +168,9 @@ namespace UnityEngine
         {
             frame++;
             Input.NextFrame();
-            double dt = (Application.targetFrameRate > 0 ? 1.0 / Application.targetFrameRate : 1.0 / 60) * Time.timeScale;
+            double frameTime = Application.targetFrameRate > 0 ? 1.0 / Application.targetFrameRate : 1.0 / 60;
+            Time.unscaledDeltaTime = (float)frameTime;
+            double dt = frameTime * Time.timeScale;
             // deltaTime is the step between this frame's time and the last, so that they add up.
             Time.frameDelta = (float)(clock + dt) - (float)clock;
             clock += dt;

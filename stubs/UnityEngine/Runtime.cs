@@ -18,6 +18,7 @@ namespace UnityEngine
         public static float time { get; internal set; }
         public static float fixedDeltaTime { get { return 0.02f; } }
         public static float deltaTime { get { return inFixed ? fixedDeltaTime : frameDelta; } }
+        public static float unscaledDeltaTime { get; internal set; }
 
         internal static void Reset()
         {
