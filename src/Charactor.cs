@@ -252,9 +252,7 @@ public class Charactor : MonoBehaviour
                 Model.GetComponent<Animator>().SetBool("End", true);
                 animFlag = true;
 
-                int Deadnum;
-                Deadnum = PlayerPrefs.GetInt("Death");
-                PlayerPrefs.SetInt("Death", Deadnum + 1);
+                PlayerPrefs.SetInt("Death", PlayerPrefs.GetInt("Death") + 1);
 
                 // Disabling stops FixedUpdate, so the death counter and sound run only once for
                 // this end.
@@ -422,9 +420,7 @@ public class Charactor : MonoBehaviour
                             transform.position = fairy.transform.position;
                             NoDamege = NoDamegeTime;
 
-                            int Warpnum;
-                            Warpnum = PlayerPrefs.GetInt("Warp");
-                            PlayerPrefs.SetInt("Warp", Warpnum + 1);
+                            PlayerPrefs.SetInt("Warp", PlayerPrefs.GetInt("Warp") + 1);
                         }
                         else
                         {
@@ -501,9 +497,7 @@ public class Charactor : MonoBehaviour
             Model.GetComponent<Animator>().SetBool("End", true);
             animFlag = true;
 
-            int Deadnum;
-            Deadnum = PlayerPrefs.GetInt("Death");
-            PlayerPrefs.SetInt("Death", Deadnum + 1);
+            PlayerPrefs.SetInt("Death", PlayerPrefs.GetInt("Death") + 1);
 
             this.enabled = false;
         }
@@ -639,9 +633,7 @@ public class Charactor : MonoBehaviour
         Model.GetComponent<Animator>().SetBool("End", true);
         animFlag = true;
 
-        int Deadnum;
-        Deadnum = PlayerPrefs.GetInt("Death");
-        PlayerPrefs.SetInt("Death", Deadnum + 1);
+        PlayerPrefs.SetInt("Death", PlayerPrefs.GetInt("Death") + 1);
 
         this.enabled = false;
     }
@@ -694,9 +686,7 @@ public class Charactor : MonoBehaviour
             waitTime = 0;
         }
 
-        int Damagenum;
-        Damagenum = PlayerPrefs.GetInt("Damage");
-        PlayerPrefs.SetInt("Damage", Damagenum + 1);
+        PlayerPrefs.SetInt("Damage", PlayerPrefs.GetInt("Damage") + 1);
     }
 
     public void ON()
@@ -768,9 +758,7 @@ public class Charactor : MonoBehaviour
         ScreenHeal.SetActive(false);
         ScreenHeal.SetActive(true);
         ScreenDamege.SetActive(false);
-        int Healnum;
-        Healnum = PlayerPrefs.GetInt("LifeHeal");
-        PlayerPrefs.SetInt("LifeHeal", Healnum + 1);
+        PlayerPrefs.SetInt("LifeHeal", PlayerPrefs.GetInt("LifeHeal") + 1);
     }
 
     public void WarpHeal()
@@ -780,9 +768,7 @@ public class Charactor : MonoBehaviour
         ScreenHeal.SetActive(false);
         ScreenHeal.SetActive(true);
         ScreenDamege.SetActive(false);
-        int Healnum;
-        Healnum = PlayerPrefs.GetInt("WarpHeal");
-        PlayerPrefs.SetInt("WarpHeal", Healnum + 1);
+        PlayerPrefs.SetInt("WarpHeal", PlayerPrefs.GetInt("WarpHeal") + 1);
     }
 
     public void O2Heal()
@@ -792,9 +778,7 @@ public class Charactor : MonoBehaviour
         ScreenHeal.SetActive(false);
         ScreenHeal.SetActive(true);
         ScreenDamege.SetActive(false);
-        int Healnum;
-        Healnum = PlayerPrefs.GetInt("O2Heal");
-        PlayerPrefs.SetInt("O2Heal", Healnum + 1);
+        PlayerPrefs.SetInt("O2Heal", PlayerPrefs.GetInt("O2Heal") + 1);
     }
 
     void OnTriggerEnter(Collider col)
