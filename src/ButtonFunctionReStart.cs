@@ -8,7 +8,6 @@ public class ButtonFunctionReStart : MonoBehaviour {
 	public void StringArgFunction(string s)
 	{
 		// Restarting fades back into the scene that is currently active.
-		string LoadScene =	SceneManager.GetActiveScene().name;
-		    fadeCube.SendMessage("deathM",LoadScene);
+		fadeCube.SendMessage("deathM",SceneManager.GetActiveScene().name);
 	}
 }

@@ -39,7 +39,6 @@ public class CharactorAutoMove : MonoBehaviour
         float x = 2;
         float y = 0;
         float z = 0;
-        Vector3 temp = transform.position;
         // Only the direction of (2,0,0) matters after normalizing, so the walk is always along +x
         // at exactly speed units per second.
         Vector3 dir = new Vector3(x, y, z).normalized;

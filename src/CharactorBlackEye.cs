@@ -62,8 +62,6 @@ public class CharactorBlackEye : MonoBehaviour
         float moveY = 0f;
         float moveZ = 0f;
 
-        Vector3 moveV = transform.position;
-
         var vec = new Vector3(moveX, moveY, moveZ).normalized;
 
         // Only X is non-zero, so the hero always moves right at speed regardless of input.

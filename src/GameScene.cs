@@ -25,8 +25,7 @@ public class GameScene : MonoBehaviour {
 		waitTime+=Time.deltaTime;
 		// The scene reloads three seconds after deathM is called.
 		if(waitTime>=3){
-			string LoadScene =	SceneManager.GetActiveScene().name;
-			SceneManager.LoadScene(LoadScene);
+			SceneManager.LoadScene(SceneManager.GetActiveScene().name);
 			death=0;
 		}
 	}

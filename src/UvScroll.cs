@@ -30,9 +30,7 @@ public class UvScroll : MonoBehaviour
         }
         else
         {
-            float offsetX = scrollSpeedX;
-            float offsetY = scrollSpeedY;
-            rend.material.SetTextureOffset("_MainTex", new Vector2(offsetX, offsetY));
+            rend.material.SetTextureOffset("_MainTex", new Vector2(scrollSpeedX, scrollSpeedY));
         }
     }
 }
